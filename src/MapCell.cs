@@ -1,0 +1,148 @@
+using UnityEngine;
+
+public class MapCell : MonoBehaviour {
+
+    #region properties
+
+    CellType _type = CellType.Type_null;
+    private bool _isSelected;
+
+    /// <summary>
+    /// the cell index of Whole map
+    /// </summary>
+    public int Index
+    {
+        get;
+        set;
+    }
+
+    /// <summary>
+    /// the index of Plane 
+    /// </summary>
+    public int PlaneIndex
+    {
+        get;
+        set;
+    }
+
+    public CellType Type
+    {
+        get
+        {
+            return _type;
+        }
+        set
+        {
+            _type = value;
+            UdpateType(_type);
+        }
+    }
+    void UdpateType(CellType type)
+    {
+        GetComponent<Renderer>().material.color = ProjektMetrics.GetColorBuyCellType(type, IsSelected);
+    }
+
+    public CellType oldCellType;
+
+
+    /// <summary>
+    /// optimize:模拟一个标记效果，方便用户看的更加清晰,默认一定不会显示标记
+    /// </summary>
+    /// <param name="b"></param>
+    public void SetIsSign(bool b)
+    {
+        string imgName = "null 1";
+        if(b)
+        {
+            imgName = "null 1_selpng";
+        }
+        Texture2D tempTex= (Texture2D)Resources.Load(imgName);
+        GetComponent<Renderer>().material.mainTexture = tempTex;
+    }
+    /// <summary>
+    /// is current cell is selected 
+    /// </summary>
+    public bool IsSelected
+    {
+        get
+        {
+            return _isSelected;
+        }
+        set
+        {
+            _isSelected = value;
+            UdpateType(Type);
+        }
+    }
+    #endregion
+
+    #region life cycle   
+    /// <summary>
+    /// control gamecore
+    /// </summary>
+    public Game gameControl;
+
+    // Use this for initialization
+     void Awake ()
+    {
+        _isSelected = false;
+	}
+
+
+    public void Reset()
+    {
+        IsSelected = false;
+    }
+
+	void Start () {
+
+	
+	}
+    /// <summary>
+    /// optimize:it is useless ,you can ignore the func
+    /// </summary>
+	void Update () {
+		
+	}
+    #endregion
+
+    #region events
+
+    public void TouchCellEvent()
+    {
+        if (Type == CellType.Type_start)
+        {
+            return;
+        }
+        if (Type == CellType.Type_null)
+        {
+            return;
+        }
+
+        if (Type == CellType.Type_end)
+        {
+            return;
+        }
+        bool tempIsSel = IsSelected;
+        this.IsSelected = !tempIsSel;
+
+
+        gameControl.TouchEventCallBack(this);
+    }
+    #endregion
+
+    #region optimize func
+    /// <summary>
+    /// 检测该格子是否是完成的
+    /// </summary>
+    public bool IsFihish()
+    {
+        Debug.Log(string.Format("old = {0} , new = {1}，index ={2}" , oldCellType , Type,Index));
+        if (Type ==oldCellType)
+        {
+            return true;
+        }
+        return false;
+    }
+    #endregion
+}
