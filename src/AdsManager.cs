@@ -9,6 +9,11 @@ using ByteDance.Union;
 using UnityEngine;
 using UnityEngine.UI;
 
+public enum AdsType
+{
+    AdsType_Intersititial,
+    AdsType_fullScreenVideoAd,
+}
 public class AdsManager : MonoBehaviour {
 
     /// <summary>

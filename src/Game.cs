@@ -3,6 +3,18 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
+public enum GameMode
+{
+    GameMode_001,
+    GameMode_002,
+}
+public enum GameState
+{
+    GameState_mainUI,
+    GameState_scrollUI,
+    GameState_playUI,
+    GameState_resultUI,
+}
 public class Game : MonoBehaviour {
 
     public static Game Instance;

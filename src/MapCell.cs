@@ -1,5 +1,12 @@
 using UnityEngine;
 
+public enum CellType
+{
+    Type_null,
+    Type_start,
+    Type_end,
+    Type_canUse,
+}
 public class MapCell : MonoBehaviour {
 
     #region properties

@@ -42,7 +42,7 @@ public static class ProjektMetrics
     }
 
 	public const int cellRow = 8;
-    public static Color GetColorBuyCellType(CellType type,bool isSel)
+    public static Color GetColorBuyCellType(CellType type,bool isSel = false)
     {
         if(type == CellType.Type_start)
         {

@@ -137,7 +137,7 @@ public class SinglePlane : MonoBehaviour {
     /// <summary>
     /// 给某格子赋值
     /// </summary>
-    public void SetMapCellInfo(int index, CellType type,bool isSel)
+    public void SetMapCellInfo(int index, CellType type,bool isSel = false)
     { 
         MapCell cell = cellsArr[index];
         cell.Type = type;
