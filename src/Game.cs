@@ -311,7 +311,7 @@ public class Game : MonoBehaviour {
                     && toCell.IsSelected)
                 {
                     Debug.Log(string.Format("返回上一步：{0} ，{1} ", fromCell.Index, toCell.Index));
-                    RemoveCell(toCell);
+                    RemoveCell(fromCell);
                     toCell.IsSelected = false;
                     cubeMap.TouchSameCell(toCell);
 
