@@ -17,7 +17,8 @@ public class GameScene
 
     public Game game;
     public CubeMaps cubeMap;
-    public GameObject cubeMapRoot, mainUI, levelUI, playUI, resultUI, help, soundIcon;
+    public GameObject cubeMapRoot;
+    GameObject mainUI, levelUI, playUI, resultUI, help, soundIcon;
     public Transform levelContent;
     public Text information;
     readonly Dictionary<string, List<(Button button, Action click)>> buttons = new Dictionary<string, List<(Button, Action)>>();

@@ -97,14 +97,13 @@ namespace UnityEngine
         public static float GetAxis(string axisName) => 0;
     }
 
-    /// <summary>Orthographic, looking along +z, the screen's centre on the camera's x and y.</summary>
+    /// <summary>Orthographic (size 1: the screen's height is 2 units), looking along +z, the screen's
+    /// centre on the camera's x and y.</summary>
     public class Camera : Behaviour
     {
-        public float orthographicSize = 1;
-
         public static Camera main => GameObject.all.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
-        float UnitsPerPixel => 2 * orthographicSize / Screen.height;
+        static float UnitsPerPixel => 2f / Screen.height;
 
         public Ray ScreenPointToRay(Vector3 p)
         {
