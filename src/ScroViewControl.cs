@@ -116,7 +116,7 @@ public class ScroViewControl : MonoBehaviour {
         int columnSize = 3;
         int spiteValue = 80;
         
-        int row = passId /columnSize - 1;
+        int row = (passId - 1) /columnSize;
         float yValue = (int)(celSize.y * (row + 0.5f)) + row * spiteValue;
         //浮动距离
         yValue -= screenHeight* 0.5f;

@@ -28,14 +28,17 @@ public class JobTests : SceneTest
     public void Job02_ModeOpensLevelListUpToSavedLevelScrolledToIt()
     {
         Game.Gamedata.CompletePoints(GameMode.GameMode_002, 30);
+        Game.Gamedata.CompletePoints(GameMode.GameMode_001, 28);
         Assert.StartsWith("screen=levels", s.Run("mode 1"));
         Assert.True(Level(30).interactable);
         Assert.False(Level(31).interactable);
-        Assert.True(((RectTransform)s.levelContent).anchoredPosition.y > 0);
+        var scroll = ((RectTransform)s.levelContent).anchoredPosition.y;
+        Assert.True(scroll > 0);
         s.Run("back");
         s.Run("mode 0");
-        Assert.True(Level(1).interactable);
-        Assert.Contains("level 2: not clickable", s.Run("level 2"));
+        Assert.True(Level(28).interactable);
+        Assert.Contains("level 29: not clickable", s.Run("level 29"));
+        Assert.Equal(scroll, ((RectTransform)s.levelContent).anchoredPosition.y); // 28 sits in 30's row
     }
 
     [Fact]
