@@ -155,10 +155,10 @@ public class AdsCellInfo
             return;
         }
 
-        // Type 1 only shows up in this listener's log lines. The download listener is attached
+        // Type 2 (interstitial) only shows up in this listener's log lines. The download listener is attached
         // before the show call so that download progress started from the ad reaches the text
         // field.
-        ExpressAdInteractionListener adInteractionListener = new ExpressAdInteractionListener(this, 1);
+        ExpressAdInteractionListener adInteractionListener = new ExpressAdInteractionListener(this, 2);
         mExpressInterstitialAd.SetDownloadListener(new AppDownloadListener(this));
         // Passes the current Unity activity and the ad's native handle to the SDK's interstitial
         // display call.

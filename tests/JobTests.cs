@@ -159,7 +159,7 @@ public class JobTests : SceneTest
         ads.PalyAds(AdsType.AdsType_fullScreenVideoAd);
         Assert.Equal("请先加载广告", Info);
         ads.PalyAds(AdsType.AdsType_Intersititial);
-        Assert.Contains("express OnAdShow,type:1", log.ToString());
+        Assert.Contains("express OnAdShow,type:2", log.ToString());
         ads.CloseAds();
         Game.mustSeeAds.Open(AdsType.AdsType_Intersititial);
         Assert.Equal("请先加载广告", Info);
