@@ -174,8 +174,8 @@ public class GameScene
     {
         var material = cell.GetComponent<Renderer>().material;
         if (material.mainTexture?.name == "null 1_selpng") return '*';
-        var colours = new[] { CellType.Type_start, CellType.Type_end, CellType.Type_canUse }.Select(t => ProjektMetrics.GetColorBuyCellType(t))
-            .Append(ProjektMetrics.GetColorBuyCellType(CellType.Type_canUse, true)).ToList();
+        var colours = new[] { CellType.Type_start, CellType.Type_end, CellType.Type_canUse }.Select(t => ProjektMetrics.GetColorByCellType(t))
+            .Append(ProjektMetrics.GetColorByCellType(CellType.Type_canUse, true)).ToList();
         var i = colours.IndexOf(material.color);
         return i < 0 ? '.' : "SEox"[i];
     }

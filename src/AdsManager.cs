@@ -1,8 +1,8 @@
 /*
  * Singleton MonoBehaviour that owns two AdsCellInfo slots, one for interstitials and one for
  * full-screen video. Awake publishes Instance so that the ad listeners can write to the
- * information text. Start creates both slots, Ready starts loading both, PalyAds shows one by
- * type, and CloseAds drops the loaded ads. Calling Ready, PalyAds or CloseAds before Start runs
+ * information text. Start creates both slots, Ready starts loading both, PlayAds shows one by
+ * type, and CloseAds drops the loaded ads. Calling Ready, PlayAds or CloseAds before Start runs
  * throws a null reference.
  */
 using ByteDance.Union;
@@ -72,7 +72,7 @@ public class AdsManager : MonoBehaviour {
         fullScreenVideoAd.LoadFullScreenVideoAd();
     }
 
-    public void PalyAds(AdsType type)
+    public void PlayAds(AdsType type)
     {
         switch (type)
         {

@@ -175,8 +175,8 @@ public class Game : MonoBehaviour {
         cubeMap.InitInfo();
         GoToMainUI();
 
-        startImg.color = ProjektMetrics.GetColorBuyCellType(CellType.Type_start);
-        endImg.color = ProjektMetrics.GetColorBuyCellType(CellType.Type_end);
+        startImg.color = ProjektMetrics.GetColorByCellType(CellType.Type_start);
+        endImg.color = ProjektMetrics.GetColorByCellType(CellType.Type_end);
 
         CloseHelp();
     }
@@ -340,7 +340,7 @@ public class Game : MonoBehaviour {
             }else if (toCell.Type == CellType.Type_end)
             {
                 // 检测是否成功
-                bool bo = ChechIsFinish();
+                bool bo = CheckIsFinish();
                 MusicManager.Instance.PlayMusic(SoundType.SoundType_cell);
             }
 
@@ -407,7 +407,7 @@ public class Game : MonoBehaviour {
         SetGameState(GameState.GameState_playUI);
     }
 
-    public bool ChechIsFinish()
+    public bool CheckIsFinish()
     {
         bool bo = cubeMap.CheckIsFinish();
         // 如果成功
@@ -459,7 +459,7 @@ public class Game : MonoBehaviour {
     public void TouchEventCallBack(MapCell cilckCell)
     {
         this.cubeMap.TouchSameCell(cilckCell);
-        bool bo = ChechIsFinish();
+        bool bo = CheckIsFinish();
     }
 
 

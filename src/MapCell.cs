@@ -41,12 +41,12 @@ public class MapCell : MonoBehaviour {
         set
         {
             _type = value;
-            UdpateType(_type);
+            UpdateType(_type);
         }
     }
-    void UdpateType(CellType type)
+    void UpdateType(CellType type)
     {
-        GetComponent<Renderer>().material.color = ProjektMetrics.GetColorBuyCellType(type, IsSelected);
+        GetComponent<Renderer>().material.color = ProjektMetrics.GetColorByCellType(type, IsSelected);
     }
 
     public CellType oldCellType;
@@ -78,7 +78,7 @@ public class MapCell : MonoBehaviour {
         set
         {
             _isSelected = value;
-            UdpateType(Type);
+            UpdateType(Type);
         }
     }
     #endregion
@@ -142,7 +142,7 @@ public class MapCell : MonoBehaviour {
     /// <summary>
     /// 检测该格子是否是完成的
     /// </summary>
-    public bool IsFihish()
+    public bool IsFinish()
     {
         Debug.Log(string.Format("old = {0} , new = {1}，index ={2}" , oldCellType , Type,Index));
         if (Type ==oldCellType)

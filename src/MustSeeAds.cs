@@ -28,7 +28,7 @@ public class MustSeeAds : MonoBehaviour {
 
     public void SeeAdsEvent(AdsType type)
     {
-        AdsManager.Instance.PalyAds(type);
+        AdsManager.Instance.PlayAds(type);
         Close();
     }
 

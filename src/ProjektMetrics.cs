@@ -42,36 +42,36 @@ public static class ProjektMetrics
     }
 
 	public const int cellRow = 8;
-    public static Color GetColorBuyCellType(CellType type,bool isSel = false)
+    public static Color GetColorByCellType(CellType type,bool isSel = false)
     {
         if(type == CellType.Type_start)
         {
-            return GetColorbyType(ColorType.Type_start);
+            return GetColorByType(ColorType.Type_start);
         }
         else if(type == CellType.Type_end)
         {
-            return GetColorbyType(ColorType.Type_end);
+            return GetColorByType(ColorType.Type_end);
         }
         else if(type == CellType.Type_null)
         {
-            return GetColorbyType(ColorType.Type_null);
+            return GetColorByType(ColorType.Type_null);
         }
         else if (type==CellType.Type_canUse)
         {
             if (isSel)
             {
-                return GetColorbyType(ColorType.Type_canUseSel);
+                return GetColorByType(ColorType.Type_canUseSel);
             }
             else
             {
-                return GetColorbyType(ColorType.Type_canUseNotSel);
+                return GetColorByType(ColorType.Type_canUseNotSel);
             }
         }
-        return GetColorbyType(ColorType.Type_null);
+        return GetColorByType(ColorType.Type_null);
     }
 
 
-    public static Color GetColorbyType(ColorType type)
+    public static Color GetColorByType(ColorType type)
     {
         if (type == ColorType.Type_start)
         {

@@ -45,11 +45,11 @@ public class TouchControl : MonoBehaviour {
     }
 
 
-    bool PosIsVaild(Vector3 pos)
+    bool PosIsValid(Vector3 pos)
     {
         return true;
     }
-    bool PosIsVaild2(Vector3 pos)
+    bool PosIsValid2(Vector3 pos)
     {
         float width = Screen.width;
         float height = Screen.height;
@@ -75,7 +75,7 @@ public class TouchControl : MonoBehaviour {
             if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
             {
                 var t= Input.GetTouch(0);
-                if (PosIsVaild(new Vector3(t.position.x, t.position.y, 0)))
+                if (PosIsValid(new Vector3(t.position.x, t.position.y, 0)))
                 {
                     RotateEvent();
                 }

@@ -154,11 +154,11 @@ public class JobTests : SceneTest
         var ads = AdsManager.Instance;
         ads.Ready();
         Assert.Equal("OnFullScreenVideoCached", Info);
-        ads.PalyAds(AdsType.AdsType_fullScreenVideoAd);
+        ads.PlayAds(AdsType.AdsType_fullScreenVideoAd);
         Assert.Equal("fullScreenVideoAd close", Info);
-        ads.PalyAds(AdsType.AdsType_fullScreenVideoAd);
+        ads.PlayAds(AdsType.AdsType_fullScreenVideoAd);
         Assert.Equal("请先加载广告", Info);
-        ads.PalyAds(AdsType.AdsType_Intersititial);
+        ads.PlayAds(AdsType.AdsType_Intersititial);
         Assert.Contains("express OnAdShow,type:2", log.ToString());
         ads.CloseAds();
         Game.mustSeeAds.Open(AdsType.AdsType_Intersititial);
@@ -222,10 +222,10 @@ public class JobTests : SceneTest
         Play(1);
         Face(2).CopyCellMapCellTypeInfo(Face(1));
         Assert.Equal(Enumerable.Range(0, 64).Select(i => Cell(1, i).Type), Enumerable.Range(0, 64).Select(i => Cell(2, i).Type));
-        Assert.All(Enumerable.Range(0, 64), i => Assert.True(Cell(2, i).IsFihish()));
+        Assert.All(Enumerable.Range(0, 64), i => Assert.True(Cell(2, i).IsFinish()));
         var cell = Cell(2, 12);
         cell.Type = CellType.Type_canUse;
-        Assert.False(cell.IsFihish());
+        Assert.False(cell.IsFinish());
         cell.IsSelected = true;
         cell.Reset();
         Assert.False(cell.IsSelected);

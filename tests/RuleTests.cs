@@ -86,7 +86,7 @@ public class RuleTests : SceneTest
         Game.PlayPass(level);
         foreach (var cell in OfType(CellType.Type_canUse))
             cell.IsSelected = true;
-        Assert.True(Game.ChechIsFinish());
+        Assert.True(Game.CheckIsFinish());
     }
 
     [Fact]
