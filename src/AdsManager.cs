@@ -29,7 +29,7 @@ public class AdsManager : MonoBehaviour {
     /// <summary>
     /// Null until Start runs.
     /// </summary>
-    AdsCellInfo intersititialAd, fullScreenVideoAd;
+    AdsCellInfo interstitialAd, fullScreenVideoAd;
     [SerializeField]
     public Text information;
 
@@ -50,12 +50,12 @@ public class AdsManager : MonoBehaviour {
     public void DisposeAds()
     {
 
-        intersititialAd.DisposeAds();
+        interstitialAd.DisposeAds();
         fullScreenVideoAd.DisposeAds();
     }
     private void Start() {
 
-        intersititialAd = new AdsCellInfo(AdsType.AdsType_Intersititial);
+        interstitialAd = new AdsCellInfo(AdsType.AdsType_Intersititial);
         fullScreenVideoAd = new AdsCellInfo(AdsType.AdsType_fullScreenVideoAd);
         Debug.Log("init ads");
     }
@@ -68,7 +68,7 @@ public class AdsManager : MonoBehaviour {
     /// </summary>
     public void Ready()//初始化 or 点击礼物盒
     {
-        intersititialAd.LoadExpressInterstitialAd();
+        interstitialAd.LoadExpressInterstitialAd();
         fullScreenVideoAd.LoadFullScreenVideoAd();
     }
 
@@ -77,7 +77,7 @@ public class AdsManager : MonoBehaviour {
         switch (type)
         {
             case AdsType.AdsType_Intersititial://插屏
-                    intersititialAd.ShowExpressInterstitialAd();
+                    interstitialAd.ShowExpressInterstitialAd();
                
 
                 break;

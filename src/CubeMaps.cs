@@ -97,21 +97,21 @@ public class CubeMaps : MonoBehaviour {
 
     }
 
-    int GetHashSetKey(int planIndex, int cellIndex)
+    int GetHashSetKey(int planeIndex, int cellIndex)
     {
-        return planIndex * 10000 + cellIndex;
+        return planeIndex * 10000 + cellIndex;
     }
 
 
-    void AddHashSet(int planIndex, int cellIndex)
+    void AddHashSet(int planeIndex, int cellIndex)
     {
-        int hashKey = GetHashSetKey(planIndex, cellIndex);
+        int hashKey = GetHashSetKey(planeIndex, cellIndex);
         dataKeySet.Add(hashKey);
     }
 
-    bool IsHaveHashSet(int planIndex, int cellIndex)
+    bool IsHaveHashSet(int planeIndex, int cellIndex)
     {
-        int hashKey = GetHashSetKey(planIndex, cellIndex);
+        int hashKey = GetHashSetKey(planeIndex, cellIndex);
         return dataKeySet.Contains(hashKey);
     }
 
@@ -159,7 +159,7 @@ public class CubeMaps : MonoBehaviour {
         {
             if (passId < 10)
             {
-                // earsy
+                // easy
                 fcount = passId + 2;
             }
             else if (passId < 30)
@@ -252,9 +252,9 @@ public class CubeMaps : MonoBehaviour {
             GetCellSameCellList(config, out vSamelist);
             for (int i = 0; i < vSamelist.Count; i++)
             {
-                var saveConfig = vSamelist[i];
-                var planeIndex = saveConfig.planeIndex - 1;          //sum = 1 index = 0
-                planeArr[planeIndex].SetMapCellInfo(saveConfig.cellIndex, config.cellType);
+                var sameConfig = vSamelist[i];
+                var planeIndex = sameConfig.planeIndex - 1;          //sum = 1 index = 0
+                planeArr[planeIndex].SetMapCellInfo(sameConfig.cellIndex, config.cellType);
             }
         }
     }
@@ -402,8 +402,8 @@ public class CubeMaps : MonoBehaviour {
         for (int i = 0; i < sameList.Count; i++)
         {
             var config = sameList[i];
-            var saveCell = GetMapCell(config.planeIndex, config.cellIndex);
-            saveCell.IsSelected = cell.IsSelected;
+            var sameCell = GetMapCell(config.planeIndex, config.cellIndex);
+            sameCell.IsSelected = cell.IsSelected;
         }
     }
     public bool IsSameCell(MapCell cell0, MapCell cell1)
@@ -436,8 +436,8 @@ public class CubeMaps : MonoBehaviour {
         for (int i = 0; i < sameList.Count; i++)
         {
             var config = sameList[i];
-            var saveCell = GetMapCell(config.planeIndex, config.cellIndex);
-            cellList.Add(saveCell);
+            var sameCell = GetMapCell(config.planeIndex, config.cellIndex);
+            cellList.Add(sameCell);
         }
     }
 
@@ -453,8 +453,8 @@ public class CubeMaps : MonoBehaviour {
         for (int i = 0; i < sameList.Count; i++)
         {
             var config = sameList[i];
-            var saveCell = GetMapCell(config.planeIndex, config.cellIndex);
-            cellList.Add(saveCell);
+            var sameCell = GetMapCell(config.planeIndex, config.cellIndex);
+            cellList.Add(sameCell);
         }
 
 

@@ -456,9 +456,9 @@ public class Game : MonoBehaviour {
     }
 
     // 点击球的回调
-    public void TouchEventCallBack(MapCell cilckCell)
+    public void TouchEventCallBack(MapCell clickCell)
     {
-        this.cubeMap.TouchSameCell(cilckCell);
+        this.cubeMap.TouchSameCell(clickCell);
         bool bo = CheckIsFinish();
     }
 

@@ -12,7 +12,7 @@ public class MusicManager : MonoBehaviour {
 
     private AudioSource cellSource;
     private AudioSource btnSource;
-    private AudioSource bgmSourcel;
+    private AudioSource bgmSource;
 
     private bool isPlaySound = true;
 
@@ -30,7 +30,7 @@ public class MusicManager : MonoBehaviour {
             {
                 cellSource.Stop();
                 btnSource.Stop();
-                bgmSourcel.Stop();
+                bgmSource.Stop();
             }
             else
             {
@@ -45,8 +45,8 @@ public class MusicManager : MonoBehaviour {
 
         cellSource = gameObject.AddComponent<AudioSource>();
         btnSource = gameObject.AddComponent<AudioSource>();
-        bgmSourcel = gameObject.AddComponent<AudioSource>();
-        bgmSourcel.loop = true;
+        bgmSource = gameObject.AddComponent<AudioSource>();
+        bgmSource.loop = true;
     }
 
     public void PlayMusic(SoundType type)
@@ -80,11 +80,11 @@ public class MusicManager : MonoBehaviour {
                 }
             case SoundType.SoundType_bgm:
                 {
-                    if (!bgmSourcel.isPlaying)
+                    if (!bgmSource.isPlaying)
                     {
                         AudioClip audioclip = Resources.Load<AudioClip>("sound/bgm_1");
-                        bgmSourcel.clip = audioclip;
-                        bgmSourcel.Play();
+                        bgmSource.clip = audioclip;
+                        bgmSource.Play();
                     }
 
                     break;

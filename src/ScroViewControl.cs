@@ -112,21 +112,21 @@ public class ScroViewControl : MonoBehaviour {
         Vector3 pos = Vector3.zero;
 
 
-        Vector2 celSize = new Vector2(128,128);
+        Vector2 cellSize = new Vector2(128,128);
         int columnSize = 3;
-        int spiteValue = 80;
+        int spaceValue = 80;
         
         int row = (passId - 1) /columnSize;
-        float yValue = (int)(celSize.y * (row + 0.5f)) + row * spiteValue;
+        float yValue = (int)(cellSize.y * (row + 0.5f)) + row * spaceValue;
         //浮动距离
         yValue -= screenHeight* 0.5f;
         yValue = Mathf.Max(yValue,0);
 
-        var temScrollContent= scrollRect.content.GetComponent<RectTransform>();
+        var tempScrollContent= scrollRect.content.GetComponent<RectTransform>();
 
-        Vector2 pos2 = temScrollContent.anchoredPosition;
+        Vector2 pos2 = tempScrollContent.anchoredPosition;
         pos2.y = yValue;
-        temScrollContent.anchoredPosition = pos2;
+        tempScrollContent.anchoredPosition = pos2;
 
         return pos;
     }

@@ -125,12 +125,12 @@ public class SinglePlane : MonoBehaviour {
         {
             MapCell tempSourceCell = plane.cellsArr[i];
 
-            MapCell tempTarGetCell = cellsArr[i];
+            MapCell tempTargetCell = cellsArr[i];
 
-            tempTarGetCell.oldCellType = tempSourceCell.Type;
+            tempTargetCell.oldCellType = tempSourceCell.Type;
 
-            tempTarGetCell.Type = tempSourceCell.Type;
-            tempTarGetCell.IsSelected = false;
+            tempTargetCell.Type = tempSourceCell.Type;
+            tempTargetCell.IsSelected = false;
 
         }
     }

@@ -21,7 +21,7 @@ public class JobTests : SceneTest
         Assert.Equal(333, s.levelContent.childCount);
         Assert.Equal(333, Enumerable.Range(1, 333).Select(Level).Distinct().Count());
         Assert.Equal("333", Field<Text>(s.levelContent.GetChild(332).GetComponent<ScroViewCell>(), "text").text);
-        Assert.True(Field<AudioSource>(MusicManager.Instance, "bgmSourcel").isPlaying);
+        Assert.True(Field<AudioSource>(MusicManager.Instance, "bgmSource").isPlaying);
     }
 
     [Fact]
@@ -99,7 +99,7 @@ public class JobTests : SceneTest
     [Fact]
     public void Job07_SoundButtonFlipsSavesAndStopsOrStartsSounds()
     {
-        var bgm = Field<AudioSource>(MusicManager.Instance, "bgmSourcel");
+        var bgm = Field<AudioSource>(MusicManager.Instance, "bgmSource");
         var button = Field<AudioSource>(MusicManager.Instance, "btnSource");
         Assert.Contains("sound=off", s.Run("sound"));
         Assert.Equal(0, Game.Gamedata.GetSoundState());
