@@ -10,14 +10,14 @@ public enum ColorType
 
 }
 
-public struct XXX
+public struct PlaneAngles
 {
     public int planeIndex;
     public float xAngle;
     public float yAngle;
     public float zAngle;
 
-    public XXX(int _planeIndex, float x, float y, float z)
+    public PlaneAngles(int _planeIndex, float x, float y, float z)
     {
         planeIndex = _planeIndex;
         xAngle = x;
