@@ -37,8 +37,7 @@ public class CubeMaps : MonoBehaviour {
     MapCell GetMapCell(int planeIndex, int cellIndex)
     {
         SinglePlane sp = planeArr[planeIndex - 1];
-        var cell = sp.GetMapCell(cellIndex);
-        return cell;
+        return sp.GetMapCell(cellIndex);
     }
 
     public void InitInfo()

@@ -340,7 +340,7 @@ public class Game : MonoBehaviour {
             }else if (toCell.Type == CellType.Type_end)
             {
                 // 检测是否成功
-                bool bo = CheckIsFinish();
+                CheckIsFinish();
                 MusicManager.Instance.PlayMusic(SoundType.SoundType_cell);
             }
 
@@ -409,19 +409,19 @@ public class Game : MonoBehaviour {
 
     public bool CheckIsFinish()
     {
-        bool bo = cubeMap.CheckIsFinish();
+        bool isFinish = cubeMap.CheckIsFinish();
         // 如果成功
-        if (bo)
+        if (isFinish)
         {
             FinishPass();
         }
-        return bo;
+        return isFinish;
     }
 
     void FinishPass()
     {
         Debug.Log("FinishPass");
-        bool isRecordSuccess = gamedata.CompletePoints(gameMode, curPassId + 1);
+        gamedata.CompletePoints(gameMode, curPassId + 1);
 
         if (curPassId < ProjektMetrics.GetTotalPassSize(this.GameMode))
         {
@@ -459,7 +459,7 @@ public class Game : MonoBehaviour {
     public void TouchEventCallBack(MapCell clickCell)
     {
         this.cubeMap.TouchSameCell(clickCell);
-        bool bo = CheckIsFinish();
+        CheckIsFinish();
     }
 
 

@@ -19,9 +19,7 @@ public class GameData : MonoBehaviour {
 
     public int GetSoundState()
     {
-        int state = 1;
-        state = PlayerPrefs.GetInt(GetSoundKey(),1);
-        return state;
+        return PlayerPrefs.GetInt(GetSoundKey(),1);
     }
 
     public void SetSoundState(int type)
@@ -47,9 +45,7 @@ public class GameData : MonoBehaviour {
     /// <returns></returns>
     public int GetSavePassId(GameMode mode)
     {
-        int passId = 1;
-        passId = PlayerPrefs.GetInt(GetDataKey(mode),1);
-        return passId;
+        return PlayerPrefs.GetInt(GetDataKey(mode),1);
     }
 
     public bool CompletePoints(GameMode mode, int curPlayPassId)

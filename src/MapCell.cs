@@ -130,8 +130,7 @@ public class MapCell : MonoBehaviour {
         {
             return;
         }
-        bool tempIsSel = IsSelected;
-        this.IsSelected = !tempIsSel;
+        this.IsSelected = !IsSelected;
 
 
         gameControl.TouchEventCallBack(this);

@@ -81,7 +81,7 @@ public class ScroViewControl : MonoBehaviour {
 
         if(isChangePos)
         { 
-           Vector3 pos= GetPosByPassId(maxPassID);
+           GetPosByPassId(maxPassID);
         }
 
 

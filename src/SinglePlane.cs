@@ -71,10 +71,10 @@ public class SinglePlane : MonoBehaviour {
         Vector3 pos = Vector3.zero;
         for (int i = 0; i < row * column; i++)
         {
-            int r = (int)(i / column);
+            int r = i / column;
             int c = i % row;
 
-            MapCell tempCell = ((MapCell)GameObject.Instantiate(cellPrefab, this.transform)).GetComponent<MapCell>();
+            MapCell tempCell = GameObject.Instantiate(cellPrefab, this.transform);
             tempCell.gameControl = this.gameControl;
             tempCell.PlaneIndex = this.PlaneIndex;
 

@@ -51,7 +51,6 @@ public class TouchControl : MonoBehaviour {
     }
     bool PosIsValid2(Vector3 pos)
     {
-        float width = Screen.width;
         float height = Screen.height;
 
         if (height * 0.6 > pos.y)
@@ -124,8 +123,6 @@ public class TouchControl : MonoBehaviour {
 
     void RotateEvent()
     {
-        float x = Input.GetAxis("Mouse X");
-        float y = Input.GetAxis("Mouse Y");
         Touch t1 = Input.GetTouch(0);
         Vector2 t1_pos = t1.deltaPosition;
         float dis = 0.6f;    //每次点击偏移

@@ -94,7 +94,6 @@ namespace UnityEngine
         public static Touch[] touches = new Touch[0];
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
-        public static float GetAxis(string axisName) => 0;
     }
 
     /// <summary>Orthographic (size 1: the screen's height is 2 units), looking along +z, the screen's
