@@ -263,7 +263,7 @@ public class CubeMaps : MonoBehaviour {
     // 这个位置是边界
     bool IsBoundaryCell(ConfigInfo info)
     {
-        int max = 8;
+        int max = ProjektMetrics.cellRow;
         int r = max, c = max;
         int index = info.cellIndex;
         int y = index / r;
@@ -324,7 +324,7 @@ public class CubeMaps : MonoBehaviour {
         {
             var fInfo = sameList[m];
             
-            int max = 8;
+            int max = ProjektMetrics.cellRow;
             int r = max, c = max;
             int index = fInfo.cellIndex;
             int y = index / r;
@@ -388,7 +388,7 @@ public class CubeMaps : MonoBehaviour {
 
     int GetCellKeyByRowCol(int r, int c)
     {
-        return r * 8 + c;
+        return r * ProjektMetrics.cellRow + c;
     }
 
     public void TouchSameCell(MapCell cell)
@@ -476,7 +476,7 @@ public class CubeMaps : MonoBehaviour {
         if (IsBoundaryCell(info))
         {
             // 边界左上角坐标等8个坐位置转换 为其他平面的 对应的位置！！！
-            int max = 8;
+            int max = ProjektMetrics.cellRow;
             int r = max, c = max;
             int index = info.cellIndex;
             int y = index / r; 
