@@ -53,7 +53,7 @@ public class MapCell : MonoBehaviour {
 
 
     /// <summary>
-    /// optimize:模拟一个标记效果，方便用户看的更加清晰,默认一定不会显示标记
+    /// 模拟一个标记效果，方便用户看的更加清晰,默认一定不会显示标记
     /// </summary>
     /// <param name="b"></param>
     public void SetIsSign(bool b)
@@ -106,7 +106,7 @@ public class MapCell : MonoBehaviour {
 	
 	}
     /// <summary>
-    /// optimize:it is useless ,you can ignore the func
+    /// it is useless ,you can ignore the func
     /// </summary>
 	void Update () {
 		
@@ -137,7 +137,7 @@ public class MapCell : MonoBehaviour {
     }
     #endregion
 
-    #region optimize func
+    #region finish check
     /// <summary>
     /// 检测该格子是否是完成的
     /// </summary>
