@@ -20,10 +20,10 @@ public class CubeMaps : MonoBehaviour {
         public int cellIndex;    // 格子序列
         public CellType cellType;
 
-        public ConfigInfo(int _p1, int _p2, CellType type)
+        public ConfigInfo(int _planeIndex, int _cellIndex, CellType type)
         {
-            planeIndex = _p1;
-            cellIndex = _p2;
+            planeIndex = _planeIndex;
+            cellIndex = _cellIndex;
             cellType = type;
         }
     }
